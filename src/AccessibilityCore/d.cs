@@ -1,0 +1,1 @@
+namespace AccessibilityCore{internal static class TextFormatter {internal static string ToAccentedUpper(string text) {if (!string.IsNullOrEmpty(text)){return text.ToUpperInvariant().Replace('O','Ò').Replace('U','Ù').Replace('Y','Ý');} return text; }}}
