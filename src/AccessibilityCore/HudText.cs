@@ -1,0 +1,23 @@
+using System;
+using TMProOld;
+using UnityEngine;
+
+namespace AccessibilityCore {
+    internal static class D {
+        /// <summary>
+        /// Makes a text line under root in the game's font. The font is found first, so that nothing
+        /// is left behind when it isn't loaded yet.
+        /// </summary>
+        internal static TextMeshPro? A(GameObject root, string name) {
+            TMP_FontAsset? font;
+            try { font = FontProvider.LazyFont.Value; } catch (InvalidOperationException) { return null; }
+            if (font == null) { return null; }
+            GameObject line = new(name);
+            line.transform.parent = root.transform;
+            TextMeshPro text = line.AddComponent<TextMeshPro>();
+            text.font = font;
+            return text;
+        }
+        internal static void A(TextMeshPro text) { text.gameObject.SetActive(false); }
+    }
+}
