@@ -1,4 +1,3 @@
-using System;
 using TMProOld;
 using UnityEngine;
 
@@ -9,8 +8,7 @@ namespace AccessibilityCore {
         /// is left behind when it isn't loaded yet.
         /// </summary>
         internal static TextMeshPro? A(GameObject root, string name) {
-            TMP_FontAsset? font;
-            try { font = FontProvider.LazyFont.Value; } catch (InvalidOperationException) { return null; }
+            TMP_FontAsset? font = FontProvider.LazyFont.Value;
             if (font == null) { return null; }
             GameObject line = new(name);
             line.transform.parent = root.transform;
