@@ -17,7 +17,7 @@ internal static class Game {
         ModSettings.DiveDashSpeedSetting.Value = ModSettings.DefaultDiveDashSpeed;
         ModSettings.SpeedToggleHotkeySetting.Value = false;
         ModSettings.HotkeySetting.Value = KeyCode.None;
-        b.Q = false;
+        SpeedToggle.SpeedDisabled = false;
         GameManager.instance.isPaused = false;
         PlayerData.instance!.hasDash = true;
         GlobalSettings.Gameplay.HunterCrest!.IsEquipped = true;

@@ -41,17 +41,17 @@ public sealed class SpeedTests {
         ModSettings.SpeedToggleHotkeySetting.Value = true;
         ModSettings.HotkeySetting.Value = KeyCode.F8;
         Host.Frame("F8");
-        Assert.True(b.Q);
+        Assert.True(SpeedToggle.SpeedDisabled);
         Host.Frame("F8");
-        Assert.False(b.Q);
+        Assert.False(SpeedToggle.SpeedDisabled);
         Host.Frame("F8");
         ModSettings.SpeedToggleHotkeySetting.Value = false;
         Host.Frame("");
-        Assert.False(b.Q);
+        Assert.False(SpeedToggle.SpeedDisabled);
         ModSettings.SpeedToggleHotkeySetting.Value = true;
         Host.Frame("F8");
         ModSettings.EnabledSetting.Value = false;
         Host.Frame("");
-        Assert.False(b.Q);
+        Assert.False(SpeedToggle.SpeedDisabled);
     }
 }

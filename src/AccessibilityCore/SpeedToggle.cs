@@ -1,8 +1,8 @@
 namespace AccessibilityCore {
-    internal static class b {
+    internal static class SpeedToggle {
         /// <summary>
         /// True while the hotkey has switched the speed boosts off.
         /// </summary>
-        internal static bool Q;
+        internal static bool SpeedDisabled;
     }
 }

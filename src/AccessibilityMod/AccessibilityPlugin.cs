@@ -17,7 +17,7 @@ namespace AccessibilityMod {
         /// With the mod or the hotkey setting off, the flag checked by IsEnabled is forced false.
         /// The boost therefore cannot stay switched off by a key that no longer works.
         /// </summary>
-        private void HandleSpeedToggleHotkey() {if (!AccessibilityCore.ModSettings.EnabledSetting.Value) { AccessibilityCore.b.Q=false; return; }if (!AccessibilityCore.ModSettings.SpeedToggleHotkeySetting.Value) { AccessibilityCore.b.Q=false; return; }KeyCode key=AccessibilityCore.ModSettings.HotkeySetting.Value;if (key == KeyCode.None || !Input.GetKeyDown(key)) { return; }AccessibilityCore.b.Q=!AccessibilityCore.b.Q; hud?.SetSpeedDisabled(AccessibilityCore.b.Q); }
+        private void HandleSpeedToggleHotkey() {if (!AccessibilityCore.ModSettings.EnabledSetting.Value) { AccessibilityCore.SpeedToggle.SpeedDisabled=false; return; }if (!AccessibilityCore.ModSettings.SpeedToggleHotkeySetting.Value) { AccessibilityCore.SpeedToggle.SpeedDisabled=false; return; }KeyCode key=AccessibilityCore.ModSettings.HotkeySetting.Value;if (key == KeyCode.None || !Input.GetKeyDown(key)) { return; }AccessibilityCore.SpeedToggle.SpeedDisabled=!AccessibilityCore.SpeedToggle.SpeedDisabled; hud?.SetSpeedDisabled(AccessibilityCore.SpeedToggle.SpeedDisabled); }
         private void TryRegisterModMenu() {if (!Chainloader.PluginInfos.ContainsKey(ModMenuGuid)) { Logger.LogInfo("Silksong.ModMenu not installed; the in-game Mod Menu is unavailable (settings remain editable in BepInEx/config).");
  return; } try { RegisterModMenu(); } catch (Exception ex) { Logger.LogWarning($"Failed to register the Mod Menu: {ex}"); }}
         /// <summary>
@@ -26,7 +26,7 @@ namespace AccessibilityMod {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)] private static void RegisterModMenu() { AccessibilityCore.ModMenuBuilder.Register(); } }
     [HarmonyPatch(typeof(HeroController),"FixedUpdate")]internal static class DiveDashSpeedEffect { private const float SprintSpeedRatio=2.121212f;
-        private static bool IsEnabled => AccessibilityCore.ModSettings.EnabledSetting.Value && !AccessibilityCore.b.Q && PlayerData.instance != null && PlayerData.instance.hasDash && IsHunterCrestEquipped;
+        private static bool IsEnabled => AccessibilityCore.ModSettings.EnabledSetting.Value && !AccessibilityCore.SpeedToggle.SpeedDisabled && PlayerData.instance != null && PlayerData.instance.hasDash && IsHunterCrestEquipped;
         /// <summary>
         /// Any of the three hunter crest entries counts as worn.
         /// </summary>
