@@ -2,12 +2,12 @@ using TMProOld;
 using UnityEngine;
 
 namespace AccessibilityCore {
-    internal static class D {
+    internal static class HudText {
         /// <summary>
         /// Makes a text line under root in the game's font. The font is found first, so that nothing
         /// is left behind when it isn't loaded yet.
         /// </summary>
-        internal static TextMeshPro? A(GameObject root, string name) {
+        internal static TextMeshPro? Create(GameObject root, string name) {
             TMP_FontAsset? font = FontProvider.LazyFont.Value;
             if (font == null) { return null; }
             GameObject line = new(name);
@@ -16,6 +16,6 @@ namespace AccessibilityCore {
             text.font = font;
             return text;
         }
-        internal static void A(TextMeshPro text) { text.gameObject.SetActive(false); }
+        internal static void Hide(TextMeshPro text) { text.gameObject.SetActive(false); }
     }
 }

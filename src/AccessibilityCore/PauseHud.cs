@@ -7,7 +7,7 @@ using UnityEngine;namespace AccessibilityCore { internal sealed class PauseHud {
  /// </summary>
  private const float FontSize = 40f; private const float PauseLineScale = 0.075f; private const float NoticeScale = 0.115f; private const float LineSpacing = 0.12f; private const float RightX = 14.5f; private const float LeftX = -14.5f;
  private const float TopY = 8.25f; private const float BottomY = -8.25f; private const float NoticeHoldSeconds = 4f; private const float NoticeFadeSeconds = 1f; private const float AccentTrim = 0.12f; private const string TitleColor = "FFCC33";
- private const string ValueColor = "66D0FF"; private static readonly CultureInfo Culture=CultureInfo.InvariantCulture; private readonly E positioner=new(); private readonly List<TextMeshPro> texts=new(); private readonly List<LabelLine> lines=new(); private GameObject? hudRoot; private bool speedDisabled;
+ private const string ValueColor = "66D0FF"; private static readonly CultureInfo Culture=CultureInfo.InvariantCulture; private readonly LabelPositioner positioner=new(); private readonly List<TextMeshPro> texts=new(); private readonly List<LabelLine> lines=new(); private GameObject? hudRoot; private bool speedDisabled;
  /// <summary>
  /// The notice lasts five seconds from the toggle: four at full opacity, then one fading out.
  /// </summary>
@@ -17,8 +17,8 @@ using UnityEngine;namespace AccessibilityCore { internal sealed class PauseHud {
  List<LabelSegment> segments = new List<LabelSegment> { new LabelSegment("AccessibilityMod", TitleColor), new LabelSegment(speedDisabled ? " Speed Disabled" : " Speed Enabled", null), }; lines.Add(new LabelLine(segments, NoticeScale, alpha)); }
 // A destroyed root compares equal to null in Unity, so the old text objects are dropped and
 // rebuilt under the new root.
-Render(settingsCount); }private bool EnsureHud() {if (hudRoot != null) {return true; }texts.Clear(); hudRoot = d.A("AccessibilityModHud"); return hudRoot != null; }
- private void HideAll() {for (int index = 0; index < texts.Count; index++) { D.A(texts[index]); }}private static bool IsPaused() {GameManager manager = GameManager.instance;return manager != null && manager.IsGamePaused(); }
+Render(settingsCount); }private bool EnsureHud() {if (hudRoot != null) {return true; }texts.Clear(); hudRoot = HudRoot.Create("AccessibilityModHud"); return hudRoot != null; }
+ private void HideAll() {for (int index = 0; index < texts.Count; index++) { HudText.Hide(texts[index]); }}private static bool IsPaused() {GameManager manager = GameManager.instance;return manager != null && manager.IsGamePaused(); }
  /// <summary>
  /// Changes are judged against the defaults with a 0.0001 tolerance, so float noise does not count
  /// as a change.
@@ -29,15 +29,15 @@ Render(settingsCount); }private bool EnsureHud() {if (hudRoot != null) {return t
  if (diveDashChanged) {lines.Add(new LabelLine(new List<LabelSegment>{ new LabelSegment("DivedashSpeed changed to ", null), new LabelSegment(diveDash.ToString("0.00", Culture), ValueColor), new LabelSegment(".", null), }, PauseLineScale, 1f)); }if (hotkeyOn) { KeyCode key = ModSettings.HotkeySetting.Value;
  // Surplus objects from an earlier, longer frame are hidden. If one cannot be created, nothing is
  // placed this frame.
- lines.Add(new LabelLine(new List<LabelSegment>{ new LabelSegment("Speed Toggle Hotkey is ", null), new LabelSegment("On", ValueColor), new LabelSegment(key == KeyCode.None ? "." : $" ({key}).", null), }, PauseLineScale, 1f)); }}private void Render(int settingsCount) { float noticeTop;while (texts.Count < lines.Count) { TextMeshPro text = D.A(hudRoot!, "Line"+texts.Count);
+ lines.Add(new LabelLine(new List<LabelSegment>{ new LabelSegment("Speed Toggle Hotkey is ", null), new LabelSegment("On", ValueColor), new LabelSegment(key == KeyCode.None ? "." : $" ({key}).", null), }, PauseLineScale, 1f)); }}private void Render(int settingsCount) { float noticeTop;while (texts.Count < lines.Count) { TextMeshPro text = HudText.Create(hudRoot!, "Line"+texts.Count);
  // The notice is pinned to the bottom-right corner and stacks upward. The returned height lets
  // bottom-right settings lines sit above it.
- if (text == null) { return; }texts.Add(text); }for (int index = lines.Count; index < texts.Count; index++) {D.A(texts[index]); }noticeTop = PlaceNotice(settingsCount);PlaceSettingsLines(settingsCount, noticeTop); }private float PlaceNotice(int settingsCount) {if (lines.Count == settingsCount) {return BottomY; }
+ if (text == null) { return; }texts.Add(text); }for (int index = lines.Count; index < texts.Count; index++) {HudText.Hide(texts[index]); }noticeTop = PlaceNotice(settingsCount);PlaceSettingsLines(settingsCount, noticeTop); }private float PlaceNotice(int settingsCount) {if (lines.Count == settingsCount) {return BottomY; }
  return PlaceLine(settingsCount, RightX, BottomY, false, false); }private void PlaceSettingsLines(int count, float noticeTop) { if (count == 0) { return; }AccessibilityMod.PauseLabelPosition position=ModSettings.PauseLabelPositionSetting.Value;bool fromTop = position != AccessibilityMod.PauseLabelPosition.BottomRight && position != AccessibilityMod.PauseLabelPosition.BottomLeft;
  bool alignLeft = position == AccessibilityMod.PauseLabelPosition.TopLeft || position == AccessibilityMod.PauseLabelPosition.BottomLeft; float x = alignLeft ? LeftX : RightX; float y = fromTop ? TopY : BottomY;
  // Only the bottom-right corner is shared with the notice, so only it is pushed up past the
  // notice's top.
- y = positioner.A(position, y, hudRoot!.GetComponentInParent<Camera>()); if (position == AccessibilityMod.PauseLabelPosition.BottomRight) { y = UnityEngine.Mathf.Max(y, noticeTop); }
+ y = positioner.KeepInView(position, y, hudRoot!.GetComponentInParent<Camera>()); if (position == AccessibilityMod.PauseLabelPosition.BottomRight) { y = UnityEngine.Mathf.Max(y, noticeTop); }
  // Bottom corners place lines from last to first so the title still ends up on top.
  int start = fromTop ? 0 : count - 1, step=fromTop?1:-1; for (int index=start; index >= 0 && index < count; index += step) { y = PlaceLine(index, x, y,alignLeft,fromTop); }}
  /// <summary>
