@@ -31,8 +31,8 @@ private static AbstractMenuScreen BuildScreen() {SimpleMenuScreen menuScreen=new
 /// Gives 101 steps from 0.00 to 1.00. Rounding to two decimals removes float drift, such as 3 ×
 /// 0.01 landing just off 0.03.
 /// </summary>
-private static List<float> BuildSliderSteps() {const float min=0f;const float max=MaxSpeed;int count=(int)Math.Round((double)((max-min)/StepSize))+1;List<float> steps=new(count);for (int index=0;index<count;index++){
+private static List<float> BuildSliderSteps() {const float min=0f;const float max=MaxSpeed;int count=(int)Math.Round((max-min)/StepSize)+1;List<float> steps=new(count);for (int index=0;index<count;index++){
  // Ties keep the lower index, values outside 0–1 snap to the nearest end, and an empty list gives
  // 0.
- steps.Add((float)Math.Round((double)(min+(index*StepSize)),2));}return steps;}private static int ClosestIndex(List<float> steps,float value) {int best=0;float bestDistance=float.MaxValue;for (int index=0;index<steps.Count;index++) {
+ steps.Add((float)Math.Round(min+(index*StepSize),2));}return steps;}private static int ClosestIndex(List<float> steps,float value) {int best=0;float bestDistance=float.MaxValue;for (int index=0;index<steps.Count;index++) {
  float distance=Math.Abs(steps[index]-value);if (distance<bestDistance) {bestDistance=distance;best = index; }}return best; }}}
