@@ -50,14 +50,13 @@ namespace UnityEngine {
         public GameObject gameObject { get; internal set; } = null!;
         public Transform transform => gameObject.transform;
     }
-    public class Behaviour : Component { }
-    public class MonoBehaviour : Behaviour { }
+    public class MonoBehaviour : Component { }
     public sealed class Transform : Component {
         public Transform? parent;
         public Vector3 position;
         public Vector3 localScale = new(1f, 1f, 1f);
     }
-    public sealed class Camera : Behaviour {
+    public sealed class Camera : Component {
         public float orthographicSize = 5f;
     }
     public sealed class Rigidbody2D : Component {
